@@ -44,9 +44,7 @@ namespace Ixvivan.Shell.FileSystem
             if (parameters.ContainsKey("-s"))
             {
                 sourceFolder = parameters["-s"];
-                // Trimming leading dots turns ".\sub" into "\sub", which is appended directly to
-                // the current folder.
-                if (sourceFolder.StartsWith(".\\")) sourceFolder = currentPath + sourceFolder.TrimStart(".".ToCharArray());
+                if (sourceFolder.StartsWith(".\\")) sourceFolder = Path.Combine(currentPath, sourceFolder.Substring(2));
 
                 if (!Directory.Exists(sourceFolder))
                 {
@@ -58,7 +56,7 @@ namespace Ixvivan.Shell.FileSystem
             if (parameters.ContainsKey("-o"))
             {
                 outFolder = parameters["-o"];
-                if (outFolder.StartsWith(".\\")) outFolder = currentPath + outFolder.TrimStart(".".ToCharArray());
+                if (outFolder.StartsWith(".\\")) outFolder = Path.Combine(currentPath, outFolder.Substring(2));
                 if (!Directory.Exists(outFolder))
                 {
                     context.Log("-o:文件夹不存在" + outFolder, LogLeve.error, false);
@@ -129,7 +127,7 @@ namespace Ixvivan.Shell.FileSystem
                         // Example: "photos" at index 2 with the default pattern becomes
                         // "photos-2".
                         var outFileName = string.Format(reName, Path.GetFileNameWithoutExtension(sourceFileName), i);
-                        string targetFileName = outFolder + "\\" + outFileName;
+                        string targetFileName = Path.Combine(outFolder, outFileName);
                         switch (copyModel)
                         {
                             case 0:

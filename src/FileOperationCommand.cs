@@ -31,7 +31,7 @@ namespace Ixvivan.Shell.FileSystem
             if (parameters.ContainsKey("-s"))
             {
                 sourceFolder = parameters["-s"];
-                if (sourceFolder.StartsWith(".\\")) sourceFolder = currentPath + sourceFolder.TrimStart(".".ToCharArray());
+                if (sourceFolder.StartsWith(".\\")) sourceFolder = Path.Combine(currentPath, sourceFolder.Substring(2));
 
                 if (!Directory.Exists(sourceFolder))
                 {
@@ -43,7 +43,7 @@ namespace Ixvivan.Shell.FileSystem
             if (parameters.ContainsKey("-o"))
             {
                 outFolder = parameters["-o"];
-                if (outFolder.StartsWith(".\\")) outFolder = currentPath + outFolder.TrimStart(".".ToCharArray());
+                if (outFolder.StartsWith(".\\")) outFolder = Path.Combine(currentPath, outFolder.Substring(2));
                 if (!Directory.Exists(outFolder))
                 {
                     context.Log("-o:文件夹不存在" + outFolder, LogLeve.error, false);
@@ -68,9 +68,7 @@ namespace Ixvivan.Shell.FileSystem
                     {
                         string sourceFileName = sourceFileNames[i];
                         var outFileName = string.Format(reName, Path.GetFileNameWithoutExtension(sourceFileName), i, Path.GetExtension(sourceFileName).TrimStart(".".ToCharArray()));
-                        // The target path is joined with a backslash, so -o must not end with one
-                        // or the name gets a doubled separator.
-                        string targetFileName = outFolder + "\\" + outFileName;
+                        string targetFileName = Path.Combine(outFolder, outFileName);
                         switch (copyModel)
                         {
                             case 0:
