@@ -48,12 +48,12 @@ namespace Ixvivan.Shell.FileSystem
 
             if(pathString.StartsWith(".\\"))
             { 
-                // Splitting "..\..\x"-style input on ".\" yields one piece per prefix plus the
-                // tail, so the loop climbs once per piece. Example: ".\.\a" splits into "", "",
-                // "a", climbing three levels before appending "a".
+                // Splitting on ".\" yields one empty piece per prefix plus the tail; the first
+                // prefix is the current folder and each further one climbs a level. Example:
+                // ".\a" is "a" in the current folder, ".\.\a" is "a" in its parent.
                 var adddir  =pathString.Split(".\\");
                 string parentfullname = fullPath;
-                for(int i=0;i<adddir.Length;i++){
+                for(int i=0;i<adddir.Length-2;i++){
                     parentfullname =Directory.GetParent(parentfullname??"")?.FullName;
                 } 
                 pathString = Path.Combine(parentfullname??"",adddir.Where(t=>!string.IsNullOrEmpty(t)).FirstOrDefault()??"");

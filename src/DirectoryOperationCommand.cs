@@ -118,7 +118,9 @@ namespace Ixvivan.Shell.FileSystem
                 // treats an empty pattern.
                 string[] sourceFileNames = Directory.GetDirectories(sourceFolder, parameters.ContainsKey("-p") ? parameters["-p"] : "", deepLevel);
 
-                for (int i = 0; i < sourceFileNames.Length; i++)
+                // Walked from the end so that, with subfolders included, a subfolder is moved or
+                // deleted before the folder that holds it.
+                for (int i = sourceFileNames.Length - 1; i >= 0; i--)
                 {
                     try
                     {

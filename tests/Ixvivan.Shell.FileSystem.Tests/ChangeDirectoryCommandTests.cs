@@ -8,7 +8,7 @@ namespace Ixvivan.Shell.FileSystem.Tests
         [Fact]
         public void CdGoesIntoAChildUpWithDotBackslashIntoAQuotedNameAndToAnAbsolutePath()
         {
-            Create("sub/", "my dir/");
+            Create("sub/inner/", "my dir/");
 
             Run("cd sub");
             Assert.Equal(Path.Combine(Root, "sub"), Current);
@@ -21,6 +21,9 @@ namespace Ixvivan.Shell.FileSystem.Tests
 
             Run("cd " + Path.Combine(Root, "sub"));
             Assert.Equal(Path.Combine(Root, "sub"), Current);
+
+            Run("cd .\\inner");
+            Assert.Equal(Path.Combine(Root, "sub", "inner"), Current);
             Assert.Equal("", Errors);
         }
 

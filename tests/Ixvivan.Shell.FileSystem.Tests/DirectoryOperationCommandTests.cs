@@ -37,6 +37,10 @@ namespace Ixvivan.Shell.FileSystem.Tests
             Assert.Contains(Names("out"), new[] { "x-0,y-1", "x-1,y-0" });
             Assert.Equal("", Names("source"));
             Assert.Contains("success-> total 2 folders", Output);
+
+            Create("nested/a/b/", "flat/");
+            Run("dir", "-s", Path.Combine(Root, "nested"), "-o", Path.Combine(Root, "flat"), "-d", "1");
+            Assert.Equal("a-0,b-1", Names("flat"));
         }
 
         [Fact]
@@ -53,11 +57,12 @@ namespace Ixvivan.Shell.FileSystem.Tests
         [Fact]
         public void DirDeletesTheFolders()
         {
-            Create("source/x/f.txt", "source/y/", "source/keep.txt");
+            Create("source/x/f.txt", "source/x/z/", "source/y/", "source/keep.txt");
 
-            Run("dir", "-s", ".\\source", "-m", "2");
+            Run("dir", "-s", ".\\source", "-m", "2", "-d", "1");
 
             Assert.Equal("keep.txt", Names("source"));
+            Assert.Contains("success-> total 3 folders", Output);
         }
 
         [Fact]
