@@ -138,7 +138,7 @@ namespace Ixvivan.Shell.FileSystem
                             case 1:
                                 // Mode 1 copies into target\name rather than onto target itself,
                                 // and leaves the source in place.
-                                MoveDirWithFiles(sourceFileName, targetFileName,ref context);
+                                CopyDirWithFiles(sourceFileName, targetFileName, context);
                                 break;
                             case 2:
                                 Directory.Delete(sourceFileName, true);
@@ -173,7 +173,7 @@ namespace Ixvivan.Shell.FileSystem
         /// Recursively copies source into a subfolder of target named after source, overwriting
         /// existing files. Errors per entry are logged and skipped, and the result is always true.
         /// </summary>
-        static  bool MoveDirWithFiles(string source,string target,ref ShellContext t)
+        static  bool CopyDirWithFiles(string source,string target,ShellContext context)
         {
             string subDirName = Path.GetFileName(source); //获取最后一级子文件夹名
             string targetSubDir = Path.Combine(target, subDirName); //拼接子文件夹路径
@@ -188,14 +188,14 @@ namespace Ixvivan.Shell.FileSystem
                     // A subfolder recurses with targetSubDir as its target, so nesting is mirrored
                     // one level deeper each time.
                     if (Directory.Exists(entry)) //如果读取的为文件夹
-                        MoveDirWithFiles(entry, targetSubDir,ref t); //递归读取文件夹
+                        CopyDirWithFiles(entry, targetSubDir, context); //递归读取文件夹
 
                     if (File.Exists(entry))
                         File.Copy(entry, Path.Combine(targetSubDir, Path.GetFileName(entry)), true); //如果遇到文件，复制文件
                 }
                 catch(Exception ex)
                 {
-                    t.Log(ex.Message, LogLeve.error, true);
+                    context.Log(ex.Message, LogLeve.error, true);
                 }
 
             }
