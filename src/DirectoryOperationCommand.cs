@@ -116,35 +116,35 @@ namespace Ixvivan.Shell.FileSystem
                 }
                 // An empty -p pattern is passed as is; without -p this relies on how the platform
                 // treats an empty pattern.
-                string[] sourceFileNames = Directory.GetDirectories(sourceFolder, parameters.ContainsKey("-p") ? parameters["-p"] : "", deepLevel);
+                string[] sourceDirNames = Directory.GetDirectories(sourceFolder, parameters.ContainsKey("-p") ? parameters["-p"] : "", deepLevel);
 
                 // Walked from the end so that, with subfolders included, a subfolder is moved or
                 // deleted before the folder that holds it.
-                for (int i = sourceFileNames.Length - 1; i >= 0; i--)
+                for (int i = sourceDirNames.Length - 1; i >= 0; i--)
                 {
                     try
                     {
-                        string sourceFileName = sourceFileNames[i];
+                        string sourceDirName = sourceDirNames[i];
                         // {0} is the folder name without extension and {1} the zero-based index.
                         // Example: "photos" at index 2 with the default pattern becomes
                         // "photos-2".
-                        var outFileName = string.Format(reName, Path.GetFileNameWithoutExtension(sourceFileName), i);
-                        string targetFileName = Path.Combine(outFolder, outFileName);
+                        var outDirName = string.Format(reName, Path.GetFileNameWithoutExtension(sourceDirName), i);
+                        string targetDirName = Path.Combine(outFolder, outDirName);
                         switch (copyModel)
                         {
                             case 0:
-                                Directory.Move(sourceFileName, targetFileName);
+                                Directory.Move(sourceDirName, targetDirName);
                                 break;
                             case 1:
                                 // Mode 1 copies into target\name rather than onto target itself,
                                 // and leaves the source in place.
-                                CopyDirWithFiles(sourceFileName, targetFileName, context);
+                                CopyDirWithFiles(sourceDirName, targetDirName, context);
                                 break;
                             case 2:
-                                Directory.Delete(sourceFileName, true);
+                                Directory.Delete(sourceDirName, true);
                                 break;
                             default:
-                                Directory.Move(sourceFileName, targetFileName);
+                                Directory.Move(sourceDirName, targetDirName);
                                 break;
                         }
                     }
@@ -157,7 +157,7 @@ namespace Ixvivan.Shell.FileSystem
                     }
 
                 } 
-                    context.Log($"success-> total {sourceFileNames.Length} folders", LogLeve.Information, true);
+                    context.Log($"success-> total {sourceDirNames.Length} folders", LogLeve.Information, true);
             }
             catch (Exception ex)
             {
