@@ -34,7 +34,7 @@ namespace Ixvivan.Shell.FileSystem
             var outFolder = context.CurrentDirectory;
 
             string reName = "{0}-{1}";
-            int copyModel = 0;
+            int operationMode = 0;
 
             var currentPath = context.CurrentDirectory;
 
@@ -79,7 +79,7 @@ namespace Ixvivan.Shell.FileSystem
                     else
                         _fsEntityType = EntityType.all;
                 }
-                if (parameters.ContainsKey("-m")) copyModel = int.Parse(parameters["-m"]);
+                if (parameters.ContainsKey("-m")) operationMode = int.Parse(parameters["-m"]);
                
                 // The -d value is cast straight to SearchOption: 0 is top level only, 1 includes
                 // subfolders.
@@ -130,7 +130,7 @@ namespace Ixvivan.Shell.FileSystem
                         // "photos-2".
                         var outDirName = string.Format(reName, Path.GetFileNameWithoutExtension(sourceDirName), i);
                         string targetDirName = Path.Combine(outFolder, outDirName);
-                        switch (copyModel)
+                        switch (operationMode)
                         {
                             case 0:
                                 Directory.Move(sourceDirName, targetDirName);

@@ -23,7 +23,7 @@ namespace Ixvivan.Shell.FileSystem
 
             // {2} is the extension without its dot. Example: "a.jpg" at index 0 becomes "a-0.jpg".
             string reName = "{0}-{1}.{2}";
-            int copyModel = 0;
+            int operationMode = 0;
 
             var currentPath = context.CurrentDirectory;
 
@@ -54,7 +54,7 @@ namespace Ixvivan.Shell.FileSystem
 
             try
             {
-                if (parameters.ContainsKey("-m")) copyModel = int.Parse(parameters["-m"]);
+                if (parameters.ContainsKey("-m")) operationMode = int.Parse(parameters["-m"]);
 
                 SearchOption deepLevel = parameters.ContainsKey("-d") ? (SearchOption)int.Parse(parameters["-d"]) : SearchOption.TopDirectoryOnly;
 
@@ -69,7 +69,7 @@ namespace Ixvivan.Shell.FileSystem
                         string sourceFileName = sourceFileNames[i];
                         var outFileName = string.Format(reName, Path.GetFileNameWithoutExtension(sourceFileName), i, Path.GetExtension(sourceFileName).TrimStart(".".ToCharArray()));
                         string targetFileName = Path.Combine(outFolder, outFileName);
-                        switch (copyModel)
+                        switch (operationMode)
                         {
                             case 0:
                                 File.Move(sourceFileName, targetFileName);
