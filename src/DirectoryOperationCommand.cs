@@ -40,7 +40,7 @@ namespace Ixvivan.Shell.FileSystem
 
 
             //列出文件
-            EntityType? _fsEntityType = null;
+            EntityType? entityType = null;
             if (parameters.ContainsKey("-s"))
             {
                 sourceFolder = parameters["-s"];
@@ -75,9 +75,9 @@ namespace Ixvivan.Shell.FileSystem
                     // Any -ls value that is not an EntityType name falls back to listing
                     // everything.
                     if (Enum.TryParse(typeof(EntityType), parameters["-ls"], out var t))
-                        _fsEntityType = (EntityType)t;
+                        entityType = (EntityType)t;
                     else
-                        _fsEntityType = EntityType.all;
+                        entityType = EntityType.all;
                 }
                 if (parameters.ContainsKey("-m")) operationMode = int.Parse(parameters["-m"]);
                
@@ -88,9 +88,9 @@ namespace Ixvivan.Shell.FileSystem
 
 
                 // Any -ls value makes this a listing only; no move, copy or delete runs.
-                if (_fsEntityType != null)
+                if (entityType != null)
                 {
-                    switch (_fsEntityType.Value)
+                    switch (entityType.Value)
                     {
                         case EntityType.all:
                             foreach (var f in Directory.GetFileSystemEntries(sourceFolder, parameters.ContainsKey("-p") ? parameters["-p"] : "", deepLevel))
