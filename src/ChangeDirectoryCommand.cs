@@ -17,7 +17,7 @@ namespace Ixvivan.Shell.FileSystem
         public void Execute(ShellContext context)
         {
 
-            var commandSpan = context.CurrentCommandString.ToCharArray().AsSpan();
+            var commandSpan = context.CurrentCommandString.AsSpan();
 
             // The argument starts after the first space; a bare "cd" has none and is rejected.
             int index = commandSpan.IndexOf(' ');

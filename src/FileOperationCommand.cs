@@ -67,7 +67,7 @@ namespace Ixvivan.Shell.FileSystem
                     try
                     {
                         string sourceFileName = sourceFileNames[i];
-                        var outFileName = string.Format(reName, Path.GetFileNameWithoutExtension(sourceFileName), i, Path.GetExtension(sourceFileName).TrimStart(".".ToCharArray()));
+                        var outFileName = string.Format(reName, Path.GetFileNameWithoutExtension(sourceFileName), i, Path.GetExtension(sourceFileName).TrimStart('.'));
                         string targetFileName = Path.Combine(outFolder, outFileName);
                         switch (operationMode)
                         {
